@@ -22,7 +22,7 @@ namespace DrabeRel
             {
                 var indexPageContent = client.DownloadString(_channelUrl);
 
-                var result = Regex.Matches(indexPageContent, "href=\"(?<link>Evralin%20Setup(?=[^\\\"]*%20\\d+\\.\\d+\\.\\d+)[^\\\"]+\\d+\\.exe)\"")
+                return Regex.Matches(indexPageContent, "href=\"(?<link>Evralin%20Setup(?=[^\\\"]*%20\\d+\\.\\d+\\.\\d+)[^\\\"]+\\d+\\.exe)\"")
                     .OfType<Match>()
                     .Select(m => m.Groups["link"].ToString())
                     .Select(link => new VersionedDownloadLink()
@@ -32,8 +32,6 @@ namespace DrabeRel
                     })
                     .OrderBy(m => m.Version)
                     .ToArray();
-
-                return result;
             }
         }
 
