@@ -30,7 +30,7 @@ namespace DrabeRel
                         Url = new Uri(new Uri(_channelUrl), link),
                         Version = new Version(Regex.Match(link, "%20(?<version>\\d+\\.\\d+\\.\\d+)").Groups["version"].Value),
                     })
-                    .OrderBy(m => m.Version)
+                    .OrderBy(link => link.Version)
                     .ToArray();
             }
         }
